@@ -1,0 +1,55 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+[System.Serializable]
+public class TwoAnims
+{
+    public Animation animMove;
+    public Animation animJump;
+
+    public void Play()
+    {
+        animMove.Play();
+        animJump.Play();
+    }
+}
+public class Tumbleweed : MonoBehaviour 
+{
+    public Vector2 delay;
+
+    public TwoAnims[] tw;
+
+    public float timer;
+
+    int cur;
+
+    void Start()
+    {
+        cur = -1;
+        // Float Range is inclusive, so each gap lies between delay.x and delay.y.
+        timer = Random.Range(delay.x, delay.y);
+        
+    }
+
+	void Update()
+    {
+        timer -= dMain.dt;
+        if (timer <= 0)
+        {
+            // Picks a random entry other than the last one played, so no entry repeats back to
+            // back.
+            List<int> ints = new List<int>();
+            for(int i = 0; i < tw.Length; i++)
+            {
+                if(i != cur)
+                {
+                    ints.Add(i);
+                }
+            }
+            cur = ints[Random.Range(0, ints.Count)];
+            tw[cur].Play();
+
+            timer = Random.Range(delay.x, delay.y);
+        }
+    }
+}
