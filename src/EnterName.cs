@@ -42,7 +42,7 @@ public class EnterName : MonoBehaviour {
 		title.text = Lang.GetText(18);
 		okBtn.Text = Lang.GetText(19);
 
-		if (dMain.Instance.curLang == dMain.fLanguage.russian)
+		if (dMain.Instance.curLang == Lang.langs.rus)
 			cancelBtn.textMesh.scale = new Vector3(0.8f, 0.8f, 1f);
 		cancelBtn.Text = Lang.GetText(20);
 	}

@@ -285,7 +285,7 @@ public class Map : MonoBehaviour {
             items[i].Enable = (items[i].bestTime > 0 || curLevel == i);
         }
 
-        if (G.curProfile.Mode == Profile.GameMode.classic) {
+        if (G.curProfile.Mode == ProfileItem.ProgrMode.norush) {
             allStarsBg.renderer.enabled = false;
             allStarsTxt.renderer.enabled = false;
             allStarsCountTxt.renderer.enabled = false;
@@ -319,7 +319,7 @@ public class Map : MonoBehaviour {
         // The selection marker shows only when the selected level is in the season on screen.
         selectedLvl.renderer.enabled = (curSeason == LevelList.GetSeasonByLevel(curLevel));
 
-        if (G.curProfile.Mode != Profile.GameMode.classic && items[curLevel].bestTime > 0) {
+        if (G.curProfile.Mode != ProfileItem.ProgrMode.norush && items[curLevel].bestTime > 0) {
             bestTimeTxt.text = Lang.GetText(41) + " " + GameTimer.GetMinSecStrByTime(items[curLevel].bestTime);
             bestTimeTxt.renderer.enabled = true;
         }

@@ -49,7 +49,7 @@ public class MapItem : dGuiItem {
             base.Enable = value;
 
             if (enable) {
-                if (G.curProfile.Mode == Profile.GameMode.classic) {
+                if (G.curProfile.Mode == ProfileItem.ProgrMode.norush) {
                     sprite.spriteId = 45;
                 }
                 else {

@@ -179,7 +179,7 @@ public class YNMessage : MonoBehaviour
 		Visible = false;
 		okBtn.Text = Lang.GetText(19);
 		cancelBtn.Text = Lang.GetText(20);
-		if (dMain.Instance.curLang == Lang.eLang.Russian)
+		if (dMain.Instance.curLang == Lang.langs.rus)
 		{
 			// Cancel label is shrunk for Russian, presumably so the longer word fits.
 			cancelBtn.textMesh.scale = new Vector3(0.8f, 0.8f, 1f);

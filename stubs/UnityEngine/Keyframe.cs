@@ -1,0 +1,11 @@
+// Stand-in for Unity's Keyframe, not the real engine.
+namespace UnityEngine
+{
+    public struct Keyframe
+    {
+        public float time;
+        public float value;
+
+        public Keyframe(float time, float value) { this.time = time; this.value = value; }
+    }
+}
