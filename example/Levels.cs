@@ -68,6 +68,7 @@ public static class Levels
             FreePlace p = Parts.Add<FreePlace>("freePlace" + (i + 1), null, 200 + 400 * i, 420);
             p.house = Parts.Sprite("house" + (i + 1), p.transform, 200 + 400 * i, 420, 35);
             p.siBroken = 36;
+            c.placesToBreak[i] = p;
         }
     }
 

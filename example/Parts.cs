@@ -20,6 +20,7 @@ public static class Parts
         defs[7].size = defs[8].size = new Vector2(400, 200);
         for (int i = 22; i <= 28; i++)
             defs[i].size = new Vector2(200, 60);
+        defs[97].size = new Vector2(10, 24);
         defs[98].size = new Vector2(800, 600);
         defs[unit].size = new Vector2(1, 1);
         gui = new tk2dSpriteCollectionData(1024, 1024, defs);
@@ -122,7 +123,7 @@ public static class Parts
         track.scale = new Vector3(210, 16, 1);
         Box(track.gameObject, 210, 16);
         dSlider s = track.gameObject.AddComponent<dSlider>();
-        s.slider = Sprite(name + ".knob", track.transform, x, y, 0, 10, 24);
+        s.slider = Sprite(name + ".knob", track.transform, x, y, 97);
         return s;
     }
 

@@ -111,7 +111,7 @@ public static class Scenes
     {
         var bgSpr = Parts.Sprite("endlevel", root, 400, 300, 0);
         var bg = bgSpr.GetComponent<MeshRenderer>();
-        var textMesh = Parts.Text("endlevel.title", root, 400, 400);
+        var textMesh = Parts.Text("endlevel.title", bgSpr.transform, 400, 400);
         var timeTitleTxt = Parts.Text("endlevel.timetitle", root, 360, 330);
         var timeTxt = Parts.Text("endlevel.time", root, 440, 330);
         var okBtn = Parts.Button("endlevel.ok", root, 320, 200, 120, 40);

@@ -455,16 +455,9 @@ public class dMain : MonoBehaviour
     void OnEndLevelOk()
     {
         _EndLevel.Leave();
+        GoToMap();
         if (lastLevelFirstTime)
-        {
-            Application.LoadLevel(menuScene);
-            state = states.map;
             map.EnterAafterLastLevel();
-        }
-        else
-        {
-            GoToMap();
-        }
     }
 
     void OnEndLevelRestart()
