@@ -85,7 +85,7 @@ public static class Levels
         c.animTime3 = 0.5f;
         c.animTime4 = 0.75f;
         c.profession = Parts.UText("profession", null, 400, 420);
-        c.name = Parts.UText("name", null, 400, 380);
+        c.name = Parts.UText("titre.name", null, 400, 380);
         c.thanks = Parts.UText("thanks", null, 400, 400);
         c.theEnd = Parts.UText("theEnd", null, 400, 400);
         c.timerToEnd = 45;

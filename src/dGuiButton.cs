@@ -97,6 +97,7 @@ public class dGuiButton : MonoBehaviour
 			return;
 		}
 
+		bool anim = clickUp != 0;
 		if (clickUp == 1)
 		{
 			animTimer += dMain.dt;
@@ -115,7 +116,7 @@ public class dGuiButton : MonoBehaviour
 				animTimer = 0f;
 			}
 		}
-		if (clickUp != 0)
+		if (anim)
 		{
 			SetScale(onMouseClickCurve.Evaluate(animTimer));
 		}
