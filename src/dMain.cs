@@ -354,7 +354,6 @@ public class dMain : MonoBehaviour
     void OnDeleteYes()
     {
         G.Profile.DeleteProfile(deleteIndex);
-        G.Profile.SaveData();
         OnDeleteNo();
     }
 
@@ -397,7 +396,6 @@ public class dMain : MonoBehaviour
         bool first = G.Profile.noProfile;
         selectMode.Visible = false;
         G.Profile.AddProfile(enterName.inputText.Text, selectMode.Mode);
-        G.Profile.SaveData();
         if (first)
         {
             changePlayer.ApplyPlayerSettings();

@@ -181,7 +181,7 @@ namespace UnityEngine
                 root.transform.SetParent(null);
                 foreach (GameObject g in Hierarchy(root))
                 {
-                    g.destroyed = true;
+                    g.destroyedObj = true;
                     objects.Remove(g);
                     kept.Remove(g);
                     foreach (Component c in g.components)
@@ -227,7 +227,7 @@ namespace UnityEngine
                 Component copy = (Component)c.ShallowCopy();
                 MonoBehaviour mb = copy as MonoBehaviour;
                 if (mb != null)
-                    mb.awoken = mb.started = mb.destroyed = false;
+                    mb.awoken = mb.started = false;
                 go.Attach(copy);
                 map[c] = copy;
             }
@@ -261,10 +261,8 @@ namespace UnityEngine
 
         static void Forget(Component c)
         {
+            c.destroyedObj = true;
             MonoBehaviour mb = c as MonoBehaviour;
-            if (mb == null)
-                return;
-            mb.destroyed = true;
             behaviours.Remove(mb);
             pendingAwake.Remove(mb);
         }
@@ -279,12 +277,12 @@ namespace UnityEngine
 
         static bool Runs(MonoBehaviour mb)
         {
-            return !mb.destroyed && mb.enabled && mb.gameObject.activeInHierarchy;
+            return !mb.destroyedObj && mb.enabled && mb.gameObject.activeInHierarchy;
         }
 
         static void CallAwake(MonoBehaviour mb)
         {
-            if (mb.awoken || mb.destroyed)
+            if (mb.awoken || mb.destroyedObj)
                 return;
             mb.awoken = true;
             Call(mb, "Awake");

@@ -7,7 +7,6 @@ namespace UnityEngine
     {
         internal readonly List<Component> components = new List<Component>();
         internal bool active = true;
-        internal bool destroyed;
         internal bool prefab;
 
         public Transform transform { get; private set; }

@@ -6,6 +6,5 @@ namespace UnityEngine
     {
         internal bool awoken;
         internal bool started;
-        internal bool destroyed;
     }
 }

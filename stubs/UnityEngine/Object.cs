@@ -10,6 +10,17 @@ namespace UnityEngine
         public static void DontDestroyOnLoad(Object target) { Engine.KeepOnLoad(target); }
         public static void Destroy(Object obj) { Engine.Destroy(obj); }
 
+        internal bool destroyedObj;
+
+        // As in Unity, a destroyed object compares equal to null.
+        public static bool operator ==(Object a, Object b)
+        {
+            bool aliveA = !ReferenceEquals(a, null) && !a.destroyedObj, aliveB = !ReferenceEquals(b, null) && !b.destroyedObj;
+            return aliveA == aliveB && (!aliveA || ReferenceEquals(a, b));
+        }
+
+        public static bool operator !=(Object a, Object b) { return !(a == b); }
+
         internal Object ShallowCopy() { return (Object)MemberwiseClone(); }
     }
 }
