@@ -159,7 +159,7 @@ public static class Scenes
         Map m = Parts.Add<Map>("Map", root);
         m.history = h;
         m.itemPrefab = prefab;
-        m.startPos = new Vector2(40, 450);
+        m.startPos = new Vector2(130, 450);
         m.offset = new Vector2(120, 0);
         m.rowOffset = new Vector2(0, -60);
         m.itmsInRow = 5;

@@ -73,6 +73,7 @@ public class dMain : MonoBehaviour
     {
         paused = false;
         IgnoreMouse = false;
+        Lang.LoadData(curLang);
         Application.LoadLevel(menuScene);
         state = states.map;
         map.Enter();

@@ -67,7 +67,7 @@ public class FlowTests : IDisposable
         Assert.Contains("\"Summer\"", s);
         Assert.Contains("\"Underground\"", Run("click 760 390\nwait 1"));
         Assert.Contains("\"Summer\"", Run("click 40 390\nwait 1"));
-        Assert.Contains("\"Level 1\"", Run("click 160 442"));
+        Assert.Contains("\"Level 1\"", Run("click 250 442"));
         Assert.Contains("\"Players\"", Run("click 700 40"));
     }
 
@@ -212,6 +212,9 @@ public class FlowTests : IDisposable
         Run("click 400 400\nwait 1\nclick 400 40\nwait 1\nclick 300 300\nclick 500 300\nwait 3");
         Assert.Contains("storyEnd sprite", Run("click 320 200"));
         Assert.Contains("logo sprite", Run("click 400 300\nwait 1"));
+        var titres = new List<string>();
+        for (int i = 0; i < 8; i++)
+            titres.Add(Lang.GetText(1600 + 2 * i) + Lang.GetText(1601 + 2 * i));
         var seen = new List<string>();
         for (int i = 0; i < 50 * 30 && Engine.Find("profession") != null; i++)
         {
@@ -222,9 +225,11 @@ public class FlowTests : IDisposable
                 seen.Add("end");
             Run("wait 0");
         }
-        for (int i = 0; i < 8; i++)
-            Assert.Equal(Lang.GetText(1600 + 2 * i) + Lang.GetText(1601 + 2 * i), seen[i]);
+        Assert.Equal(titres, seen.GetRange(0, 8));
         Assert.Equal("end", seen[8]);
         Assert.Contains("map.play", Run("wait 1"));
+        // Back in English, and "<" over ten-level seasons leaves the chosen level alone.
+        Assert.Contains("\"Level 56\"", Run("click 40 390\nwait 1\nclick 40 390\nwait 1\nclick 40 390\nwait 1"));
+        Assert.Contains("\"Floating Islands\"", Engine.Listing());
     }
 }
