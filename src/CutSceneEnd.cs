@@ -184,9 +184,6 @@ public class CutSceneEnd : MonoBehaviour
     {
         if (alpha.Complete == 1)
         {
-            if (state == states.theEnd)
-                state = states.compete;
-
             if (state == states.logo)
                 displayTimer = logoDisplayTime;
             else if (state == states.theEnd)
@@ -196,6 +193,13 @@ public class CutSceneEnd : MonoBehaviour
         }
         else if (alpha.Complete == -1)
         {
+            // Once the end has faded out, alpha goes back to 1 for the background's fade.
+            if (state == states.theEnd)
+            {
+                state = states.compete;
+                alpha.Value = 1;
+            }
+
             hideTimer = stayTime;
         }
     }

@@ -37,11 +37,11 @@ public class Tumbleweed : MonoBehaviour
         if (timer <= 0)
         {
             // Picks a random entry other than the last one played, so no entry repeats back to
-            // back.
+            // back unless it is the only one.
             List<int> ints = new List<int>();
             for(int i = 0; i < tw.Length; i++)
             {
-                if(i != cur)
+                if(i != cur || tw.Length == 1)
                 {
                     ints.Add(i);
                 }

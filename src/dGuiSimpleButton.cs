@@ -60,9 +60,9 @@ public class dGuiSimpleButton : dGuiItem
             }
             else
             {
-                // When re-enabled, the highlight comes back only if the mouse is already over the
-                // button.
-                if (mT.IsHover)
+                // When re-enabled, the highlight comes back only if the button is shown and the
+                // mouse is already over it.
+                if (mT.IsHover && visible)
                 {
                     rend.enabled = true;
                 }

@@ -222,7 +222,13 @@ public class FlowTests : IDisposable
             if (t != "" && !seen.Contains(t + Engine.Find("titre.name").GetComponent<TextMesh>().text))
                 seen.Add(t + Engine.Find("titre.name").GetComponent<TextMesh>().text);
             if (Engine.Find("theEnd").GetComponent<MeshRenderer>().enabled && seen.Count == 8)
+            {
                 seen.Add("end");
+                // The end holds its own time and fades out; the background stays until the last seconds.
+                string e = Run("wait 4.5");
+                Assert.Contains(Lang.GetText(1617) + "\" alpha 0", e);
+                Assert.Contains("end.bg sprite 98 800x600" + Environment.NewLine, e);
+            }
             Run("wait 0");
         }
         Assert.Equal(titres, seen.GetRange(0, 8));
