@@ -117,7 +117,7 @@ public class ActionIcon : MonoBehaviour {
 		}
 
 		// Only state icons after d pulse every period seconds, and stateNoWay is excluded.
-		if ((int)curIcon > (int)actionIcon_t.d &&
+		if (curIcon > actionIcon_t.d &&
 		    curIcon != actionIcon_t.stateNoWay) {
 			periodTimer += dt;
 			if (periodTimer >= period) {

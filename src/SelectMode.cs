@@ -65,15 +65,15 @@ public class SelectMode : MonoBehaviour
 	/// </summary>
 	public static ProfileItem.ProgrMode ModeById(int id)
 	{
-		if (id == (int)(ProfileItem.ProgrMode.relax))
+		if (id == (int)ProfileItem.ProgrMode.relax)
 		{
 			return ProfileItem.ProgrMode.relax;
 		}
-		else if (id == (int)(ProfileItem.ProgrMode.normal))
+		else if (id == (int)ProfileItem.ProgrMode.normal)
 		{
 			return ProfileItem.ProgrMode.normal;
 		}
-		else if (id == (int)(ProfileItem.ProgrMode.expert))
+		else if (id == (int)ProfileItem.ProgrMode.expert)
 		{
 			return ProfileItem.ProgrMode.expert;
 		}

@@ -8,8 +8,8 @@ public class YNMessage : MonoBehaviour
 	/// <summary>
 	/// Background sprite ids for the two-button and OK-only layouts.
 	/// </summary>
-	const int siYN = 0x7;
-	const int siY = 0x8;
+	const int siYN = 7;
+	const int siY = 8;
 
 	public enum ynMessType
 	{
