@@ -21,7 +21,7 @@ public class EndLevel : MonoBehaviour {
 
 	int getStars;
 	float showGuiTimer;
-	CustomUtil.ChangeValueF chageAlpha;
+	CustomUtil.ChangeValueF changeAlpha;
 	
 	float starTimer;
 	int iStar;
@@ -53,7 +53,7 @@ public class EndLevel : MonoBehaviour {
 		timeTitleTxt.text = Lang.GetText(27);
 		timeTxt.text = GameTimer.GetMinSecStrByTime(GameTimer.Instance.playTime);
 
-		chageAlpha.Value = 0.0f;
+		changeAlpha.Value = 0.0f;
 		state = elStates.fireworks;
 		showGuiTimer = 0;
 		starTimer = 0.0f;
@@ -97,7 +97,7 @@ public class EndLevel : MonoBehaviour {
 	void Awake() {
 		dMain.Instance._EndLevel = this;
 	
-		chageAlpha = new CustomUtil.ChangeValueF(1.5f, SetAlpha);
+		changeAlpha = new CustomUtil.ChangeValueF(1.5f, SetAlpha);
 		state = elStates.waitForLevelComplete;
 		
 		Visible = false;
@@ -120,7 +120,7 @@ public class EndLevel : MonoBehaviour {
 					timeTxt.renderer.enabled = false;
 				}
 
-				chageAlpha.Change(1.0f);
+				changeAlpha.Change(1.0f);
 				okBtn.Enter();
 				restartBtn.Enter();
 				state = elStates.gui;
@@ -136,7 +136,7 @@ public class EndLevel : MonoBehaviour {
 			}
 		}
 		// Runs in every state so the fade in keeps going after the switch to gui.
-		chageAlpha.UpdateVal(dMain.npDt);
+		changeAlpha.UpdateVal(dMain.npDt);
 	}
 	
 }

@@ -38,15 +38,15 @@ public class Tumbleweed : MonoBehaviour
         {
             // Picks a random entry other than the last one played, so no entry repeats back to
             // back unless it is the only one.
-            List<int> ints = new List<int>();
+            List<int> candidates = new List<int>();
             for(int i = 0; i < tw.Length; i++)
             {
                 if(i != cur || tw.Length == 1)
                 {
-                    ints.Add(i);
+                    candidates.Add(i);
                 }
             }
-            cur = ints[Random.Range(0, ints.Count)];
+            cur = candidates[Random.Range(0, candidates.Count)];
             tw[cur].Play();
 
             timer = Random.Range(delay.x, delay.y);

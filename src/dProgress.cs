@@ -73,15 +73,15 @@ public class dProgress : MonoBehaviour
                 // divides by the atlas width.
                 if (flipped)
                 {
-                    float offs2 = offs / atlasWidth;
-                    uv[2].x = uv[0].x + offs2;
-                    uv[3].x = uv[1].x + offs2;
+                    float uvOffs = offs / atlasWidth;
+                    uv[2].x = uv[0].x + uvOffs;
+                    uv[3].x = uv[1].x + uvOffs;
                 }
                 else
                 {
-                    float offs2 = offs / atlasHeight;
-                    uv[2].y = uv[0].y + offs2;
-                    uv[3].y = uv[1].y + offs2;
+                    float uvOffs = offs / atlasHeight;
+                    uv[2].y = uv[0].y + uvOffs;
+                    uv[3].y = uv[1].y + uvOffs;
                 }
             }
             else
@@ -99,30 +99,30 @@ public class dProgress : MonoBehaviour
                 {
                     if (flipped)
                     {
-                        float offs2 = offs / atlasHeight;
-                        uv[0].y = uv[1].y - offs2;
-                        uv[2].y = uv[3].y - offs2;
+                        float uvOffs = offs / atlasHeight;
+                        uv[0].y = uv[1].y - uvOffs;
+                        uv[2].y = uv[3].y - uvOffs;
                     }
                     else
                     {
-                        float offs2 = offs / atlasWidth;
-                        uv[0].x = uv[1].x - offs2;
-                        uv[2].x = uv[3].x - offs2;
+                        float uvOffs = offs / atlasWidth;
+                        uv[0].x = uv[1].x - uvOffs;
+                        uv[2].x = uv[3].x - uvOffs;
                     }
                 }
                 else
                 {
                     if (flipped)
                     {
-                        float offs2 = offs / atlasHeight;
-                        uv[1].y = uv[0].y + offs2;
-                        uv[3].y = uv[2].y + offs2;
+                        float uvOffs = offs / atlasHeight;
+                        uv[1].y = uv[0].y + uvOffs;
+                        uv[3].y = uv[2].y + uvOffs;
                     }
                     else
                     {
-                        float offs2 = offs / atlasWidth;
-                        uv[1].x = uv[0].x + offs2;
-                        uv[3].x = uv[2].x + offs2;
+                        float uvOffs = offs / atlasWidth;
+                        uv[1].x = uv[0].x + uvOffs;
+                        uv[3].x = uv[2].x + uvOffs;
                     }
                 }
             }

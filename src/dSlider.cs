@@ -58,10 +58,10 @@ public class dSlider : MonoBehaviour
 
             // Knob height stays 0.8 up to 0.6, then follows 0.5+0.5*val. That is 0.8 at 0.6 and
             // 1.0 at 1, with no jump.
-            float scale_ = 0.8f;
+            float scaleY = 0.8f;
             if (val > 0.6f)
-                scale_ = 0.5f + val * 0.5f;
-            slider.scale = new Vector3(slider.scale.x, scale_, slider.scale.z);
+                scaleY = 0.5f + val * 0.5f;
+            slider.scale = new Vector3(slider.scale.x, scaleY, slider.scale.z);
 
             bg.ClipRect = new Rect(0, 0, val, 1);
             float w = coll.size.x - indent * 2;
