@@ -43,7 +43,7 @@ public class arcProgress : MonoBehaviour
 		float part2 = 0.615f / 3;
 		float part7 = 1f - part2;
 
-		// 0 to 1 maps to 0 to pi; at 0.5 the edge points straight up.
+		// 0 to 1 maps to 0 to pi; at 0.5 the edge points straight down.
 		angle = Mathf.PI * prcnt;
 		// Radius is half the width plus 8, so the edge reaches past the sprite and the quad edges
 		// clip it.
