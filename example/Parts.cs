@@ -26,7 +26,7 @@ public static class Parts
         gui = new tk2dSpriteCollectionData(1024, 1024, defs);
 
         var names = new List<tk2dSpriteDefinition>();
-        for (int n = 1; n <= 56; n++)
+        for (int n = 1; n <= Map.maxLevel; n++)
         {
             if (n >= 41 && n <= 47)
             {

@@ -60,8 +60,8 @@ public class Profile
         {
             p.progress[m] = new LevelProgress();
             p.progress[m].mode = (ProfileItem.ProgrMode)m;
-            p.progress[m].items = new LevelProgressItem[56];
-            for (int i = 0; i < 56; i++)
+            p.progress[m].items = new LevelProgressItem[Map.maxLevel];
+            for (int i = 0; i < Map.maxLevel; i++)
             {
                 p.progress[m].items[i] = new LevelProgressItem();
             }
